@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// One row of the level table. Each list holds level names or numbers of one kind, filled by other
+/// code.
+/// </summary>
+public class LevelConfig
+{
+    public int id; ///< ID
+    public int level;///< 关卡数量
+    public int reward;
+    public List<int> levelNum = new List<int>();
+    public List<string> levelName = new List<string>();
+    public List<int> midlevelNum = new List<int>();
+    public List<string> midlevelName = new List<string>();
+    public List<string> bosslevelName = new List<string>();
+
+    /// <summary>
+    /// Returns null when the id is not a key of LevelConfigDict, so callers must check before use.
+    /// </summary>
+    public static LevelConfig  LoadLVConfigByID(int id )
+    {
+        if (GameConfig.Instance.LevelConfigDict.ContainsKey(id))
+            return GameConfig.Instance.LevelConfigDict[id];
+        return null;
+    }
+
+
+    /// <summary>
+    /// Picks a random name from levelName that is not already in GameData.Instance.LvNames. Returns
+    /// string.Empty if the id is unknown or the tries run out.
+    /// </summary>
+    public static string GetUsableLV(int id)
+    {
+        if (GameConfig.Instance.LevelConfigDict.ContainsKey(id))
+        {
+            int i = 0;
+            while (true) 
+            {
+                int randomNum = UnityEngine.Random.Range(0, GameConfig.Instance.LevelConfigDict[id].levelName.Count);
+                if (randomNum >= (GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1))
+                {
+                    randomNum = GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1;
+                }
+                string lvName = GameConfig.Instance.LevelConfigDict[id].levelName[randomNum];
+                if (! GameData.Instance.LvNames.Contains(lvName))
+                {
+                    return lvName;
+                }
+                i++;
+                // Stops after Count - 1 draws. Draws can repeat, so a free name can be missed:
+                // with 5 names, at most 4 draws are made.
+                if (i >= (GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1))
+                    return string.Empty;
+            }
+        }
+        return string.Empty;
+    }
+
+    /// <summary>
+    /// Same draw-and-give-up rule as GetUsableLV, but over midlevelName. Names are still checked
+    /// against the same LvNames set.
+    /// </summary>
+    public static string GetMidUsableLV(int id)
+    {
+        if (GameConfig.Instance.LevelConfigDict.ContainsKey(id))
+        {
+            int i = 0;
+            while (true)
+            {
+                int randomNum = UnityEngine.Random.Range(0, GameConfig.Instance.LevelConfigDict[id].midlevelName.Count);
+                if (randomNum >= (GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1))
+                {
+                    randomNum = GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1;
+                }
+                string lvName = GameConfig.Instance.LevelConfigDict[id].midlevelName[randomNum];
+                if (!GameData.Instance.LvNames.Contains(lvName))
+                {
+                    return lvName;
+                }
+                i++;
+                if (i >= (GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1))
+                    return string.Empty;
+            }
+        }
+        return string.Empty;
+    }
+}
