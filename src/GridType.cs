@@ -12,6 +12,10 @@ public enum CannonState
     Viodeo,
     CanLock,
     CantLock,
+    Install = UnLock,
+    Video = Viodeo,
+    Diamandbuy = CanLock,
+    OpenButNotBuy = CantLock,
 }
 public enum ColliderType
 {

@@ -26,6 +26,11 @@ public class RankForm : UIFormLogic
         // The list is read once at init, so later changes to GameData.RankInfo are not seen while
         // this form exists.
         amount = RankInfos == null ? 0 : RankInfos.Count;    
+        // Eight rows on screen are reused for the whole list; rows past amount stay hidden.
+        for (int i = 0; i < 8; i++)
+            mItemList.Add(Instantiate(temp, grids.transform));
+        grids.minIndex = 1 - amount;
+        grids.maxIndex = 0;
     }
 
     protected internal override void OnOpen(object userData)

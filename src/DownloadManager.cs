@@ -1,0 +1,6 @@
+/// <summary>
+/// 下载管理器
+/// </summary>
+public class DownloadManager
+{
+}

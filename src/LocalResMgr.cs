@@ -1,0 +1,6 @@
+/// <summary>
+/// 资源管理器
+/// </summary>
+public class LocalResMgr
+{
+}

@@ -1,0 +1,84 @@
+// Stand-in for DOTween (DG.Tweening): a local-move tween that really moves the transform over the frames.
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public enum Ease { Linear }
+
+    public enum LoopType { Restart, Yoyo }
+
+    public delegate void TweenCallback();
+
+    public class Tween
+    {
+        public TweenCallback onUpdate;
+        internal int loops = 1;
+        internal LoopType loopType;
+        internal bool autoKill = true;
+    }
+
+    public class Tweener : Tween
+    {
+        private readonly Transform target;
+        private readonly Vector3 end;
+        private readonly float duration;
+        private Vector3 start;
+        private float elapsed = -1f;
+
+        internal Tweener(Transform target, Vector3 end, float duration)
+        {
+            this.target = target;
+            this.end = end;
+            this.duration = duration;
+            PlayerLoop.Tween(Step, true);
+        }
+
+        /// <summary>The start is taken on the first frame, as DOTween does; a finished tween leaves the loop.</summary>
+        private void Step(float deltaTime)
+        {
+            if (target.destroyed)
+            {
+                PlayerLoop.Tween(Step, false);
+                return;
+            }
+            if (elapsed < 0)
+            {
+                start = target.localPosition;
+                elapsed = 0;
+            }
+            elapsed += deltaTime;
+            int loop = (int)(elapsed / duration);
+            bool done = loops >= 0 && loop >= loops;
+            float t = done ? 1f : elapsed / duration - loop;
+            if (loopType == LoopType.Yoyo && (done ? loops - 1 : loop) % 2 == 1)
+                t = 1f - t;
+            target.localPosition = start + (end - start) * t;
+            onUpdate?.Invoke();
+            if (done && autoKill)
+                PlayerLoop.Tween(Step, false);
+        }
+    }
+
+    public static class ShortcutExtensions
+    {
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration) => new Tweener(target, endValue, duration);
+    }
+
+    public static class TweenSettingsExtensions
+    {
+        public static T SetEase<T>(this T tween, Ease ease) where T : Tween => tween;
+
+        public static T SetLoops<T>(this T tween, int loops, LoopType loopType) where T : Tween
+        {
+            tween.loops = loops;
+            tween.loopType = loopType;
+            return tween;
+        }
+
+        public static T SetAutoKill<T>(this T tween) where T : Tween
+        {
+            tween.autoKill = true;
+            return tween;
+        }
+    }
+}
