@@ -223,14 +223,13 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public override string ToString() => string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
     }
 
     public record struct Rect(float x, float y, float width, float height);
 
     public static class Time
     {
-        public static float deltaTime, unscaledDeltaTime, time;
+        public static float deltaTime, unscaledDeltaTime;
     }
 
     public static class Input
@@ -285,9 +284,28 @@ namespace UnityEngine
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
     }
 
+    /// <summary>Public fields and [SerializeField] private ones, handed on to System.Text.Json.</summary>
     public static class JsonUtility
     {
-        private static readonly System.Text.Json.JsonSerializerOptions options = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
+        private static readonly System.Text.Json.JsonSerializerOptions options = new System.Text.Json.JsonSerializerOptions
+        {
+            IncludeFields = true,
+            TypeInfoResolver = new System.Text.Json.Serialization.Metadata.DefaultJsonTypeInfoResolver { Modifiers = { AddSerializeFields } },
+        };
+
+        private static void AddSerializeFields(System.Text.Json.Serialization.Metadata.JsonTypeInfo info)
+        {
+            if (info.Kind != System.Text.Json.Serialization.Metadata.JsonTypeInfoKind.Object)
+                return;
+            foreach (FieldInfo field in info.Type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.IsDefined(typeof(SerializeField))))
+            {
+                var property = info.CreateJsonPropertyInfo(field.FieldType, field.Name);
+                property.Get = field.GetValue;
+                property.Set = field.SetValue;
+                info.Properties.Add(property);
+            }
+        }
+
         public static string ToJson(object obj) => System.Text.Json.JsonSerializer.Serialize(obj, obj.GetType(), options);
         public static T FromJson<T>(string json) => System.Text.Json.JsonSerializer.Deserialize<T>(json, options);
     }
@@ -408,7 +426,6 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.deltaTime = Time.unscaledDeltaTime = deltaTime;
-            Time.time += deltaTime;
             foreach (Action action in posted.ToArray())
             {
                 posted.Remove(action);
