@@ -187,7 +187,7 @@ namespace UnityEngine
         public Rect rect = new Rect(0, 0, 1, 1);
         public float orthographicSize = 5;
 
-        public static Camera main => PlayerLoop.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.tag == "MainCamera");
+        public static Camera main => PlayerLoop.Components(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
 
         public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = transform.position, direction = position };
 
@@ -211,7 +211,7 @@ namespace UnityEngine
         /// <summary>There is no geometry: the ray hits the first active collider in the scene.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hit)
         {
-            hit = new RaycastHit { collider = PlayerLoop.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).FirstOrDefault(c => c != null) };
+            hit = new RaycastHit { collider = PlayerLoop.Components(typeof(Collider)).Cast<Collider>().FirstOrDefault() };
             return hit.collider != null;
         }
     }

@@ -24,6 +24,10 @@ public class PlayTests
         player.Run("tap");
         Assert.Equal(balls - 1, TestGame.Data.PaodanNum);
         GunControl.CanFire = true;
+        GameEntry.gameEntry.tuopan.SetActive(false);
+        player.Run("tap");
+        Assert.Equal(balls - 1, TestGame.Data.PaodanNum);
+        GameEntry.gameEntry.tuopan.SetActive(true);
         TestGame.Data.PaodanNum = 0;
         player.Run("tap");
         Assert.Equal(0, TestGame.Data.PaodanNum);
