@@ -11,6 +11,7 @@ public class Player
 {
     public const float FrameTime = 1f / 30f;
     public GameEntry entry;
+    private UIViewport viewport;
 
     /// <summary>Builds the scene and runs its first frame.</summary>
     public Player(string saveFolder)
@@ -24,6 +25,7 @@ public class Player
         entry.gameDataController = entryObject.AddComponent<GameDataController>();
         typeof(SavedDataController<SavedData>).GetField("dataPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(entry.gameDataController, "Save/player.json");
         entryObject.AddComponent<TimesOfPlayController>();
+        entryObject.AddComponent<NoDestory>();
         new GameObject("GameControl").AddComponent<GameControl>();
         entry.trans = new GameObject("UIRoot").transform;
         entry.objects = new GameObject("Pool").transform;
@@ -44,6 +46,14 @@ public class Player
         camera.transform.localPosition = new Vector3(0, 1, -10);
         camera.AddComponent<Camera>();
         camera.AddComponent<ScreenUnit>();
+        // The UI camera draws into the frame between two corners of the UI.
+        viewport = new GameObject("UI Camera").AddComponent<UIViewport>();
+        viewport.gameObject.AddComponent<Camera>();
+        viewport.sourceCamera = new GameObject("UI Root Camera").AddComponent<Camera>();
+        viewport.topLeft = new GameObject("topLeft").transform;
+        viewport.topLeft.localPosition = new Vector3(72, 1152, 0);
+        viewport.bottomRight = new GameObject("bottomRight").transform;
+        viewport.bottomRight.localPosition = new Vector3(648, 128, 0);
         PlayerLoop.Step(FrameTime);
     }
 
@@ -98,10 +108,11 @@ public class Player
             Console.WriteLine(result);
     }
 
-    /// <summary>The renderer's stand-in: the open forms, then each live label's text and sprite's name.</summary>
+    /// <summary>The renderer's stand-in: the open forms, the cameras, then each live label's text and sprite's name.</summary>
     public string Screen()
     {
         string text = "forms: " + string.Join(", ", PlayerLoop.Components(typeof(UIForm)).Select(f => f.name)) + "\n";
+        text += "camera: " + Camera.main.transform.localPosition + ", UI viewport: " + viewport.GetComponent<Camera>().rect + "\n";
         foreach (Component widget in PlayerLoop.Components(typeof(UIWidget)))
         {
             string shown = widget is UILabel label ? "\"" + label.text + "\"" : "[" + ((UISprite)widget).spriteName + "]";

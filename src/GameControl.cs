@@ -260,8 +260,7 @@ public class GameControl : MonoBehaviour
                 break;
         }
         data.SaveData();
-        if (mainForm != null)
-            mainForm.ShowShop();
+        mainForm.ShowShop();
         if (newGet && unlocked)
             PassNewPanel();
     }

@@ -352,7 +352,7 @@ namespace UnityEngine
             foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField));
-                if (!serialized || field.IsNotSerialized || field.GetValue(component) != null || !(field.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType)))
+                if (!serialized || field.IsDefined(typeof(NonSerializedAttribute)) || field.GetValue(component) != null || !(field.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType)))
                     continue;
                 Component ancestor = null;
                 bool plain = field.FieldType == typeof(GameObject) || field.FieldType == typeof(Transform);

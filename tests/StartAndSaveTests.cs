@@ -103,5 +103,13 @@ public class StartAndSaveTests
         Assert.Equal(TestGame.Data.RankInfo[0].user_name, first.txtName.text);
         Assert.Equal("4", fourth.txtRank.text);
         Assert.Equal(0, fourth.iSpriteRank.alpha);
+
+        player.Run("close RankForm");
+        TestGame.Data.RankInfo = TestGame.Data.RankInfo.Where(r => r.rank_id <= 2 || r.user_id == "0").ToList();
+        player.Run("open RankForm");
+        player.Run("wait 0.1");
+        form = TestGame.Form<RankForm>("RankForm");
+        Assert.True(form.grids.transform.GetChild(2).gameObject.activeSelf);
+        Assert.False(form.grids.transform.GetChild(3).gameObject.activeSelf);
     }
 }

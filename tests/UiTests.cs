@@ -63,26 +63,13 @@ public class UiTests
         Assert.InRange((camera.localPosition - GameEntry.gameEntry.screenUnit.startPos).y, -0.05f, 0.05f);
         Assert.InRange((camera.localPosition - GameEntry.gameEntry.screenUnit.startPos).z, -0.05f, 0.05f);
 
-        GameObject view = new GameObject("view");
-        view.SetActive(false);
-        Camera viewCamera = view.AddComponent<Camera>();
-        UIViewport viewport = view.AddComponent<UIViewport>();
-        viewport.sourceCamera = new GameObject("source").AddComponent<Camera>();
-        viewport.topLeft = new GameObject("topLeft").transform;
-        viewport.topLeft.localPosition = new Vector3(72, 1152, 0);
-        viewport.bottomRight = new GameObject("bottomRight").transform;
-        viewport.bottomRight.localPosition = new Vector3(648, 128, 0);
-        view.SetActive(true);
-        player.Wait(0.05f);
+        Camera viewCamera = System.Linq.Enumerable.First(PlayerLoop.Components(typeof(UIViewport))).GetComponent<Camera>();
         Assert.Equal(0.1f, viewCamera.rect.x, 3);
         Assert.Equal(0.1f, viewCamera.rect.y, 3);
         Assert.Equal(0.8f, viewCamera.rect.width, 3);
         Assert.Equal(0.8f, viewCamera.rect.height, 3);
         Assert.Equal(0.8f, viewCamera.orthographicSize, 3);
 
-        GameObject kept = new GameObject("kept");
-        kept.AddComponent<NoDestory>();
-        player.Wait(0.05f);
-        Assert.Null(kept.GetComponent<NoDestory>());
+        Assert.Null(GameEntry.gameEntry.GetComponent<NoDestory>());
     }
 }
