@@ -417,7 +417,20 @@ namespace UnityEngine
             MethodInfo info = null;
             for (Type type = behaviour.GetType(); info == null && type != typeof(MonoBehaviour); type = type.BaseType)
                 info = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-            info?.Invoke(behaviour, null);
+            Guard(() => info?.Invoke(behaviour, null));
+        }
+
+        /// <summary>As in the player, a script's exception is logged and the frame goes on.</summary>
+        private static void Guard(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e.InnerException ?? e);
+            }
         }
 
         private static IEnumerable<MonoBehaviour> Live() =>
@@ -429,7 +442,7 @@ namespace UnityEngine
             foreach (Action action in posted.ToArray())
             {
                 posted.Remove(action);
-                action();
+                Guard(action);
             }
             foreach (MonoBehaviour behaviour in Live().Where(b => !b.started))
             {
