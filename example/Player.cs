@@ -87,26 +87,35 @@ public class Player
             PlayerLoop.Step(FrameTime);
     }
 
-    /// <summary>Type.Method or Type#n.Method: a public method of the n-th live component of that type, a static one, or a singleton's.</summary>
+    /// <summary>
+    /// Type.Method or Type#n.Method: a public method of the n-th live component of that type, a static
+    /// one, or a singleton's; Type#n.field.Method: of the object in that field, as a button wired to it.
+    /// </summary>
     private static void Call(string target, string[] args)
     {
-        int dot = target.LastIndexOf('.');
-        string[] typeAndIndex = target.Substring(0, dot).Split('#');
+        string[] parts = target.Split('.');
+        string[] typeAndIndex = parts[0].Split('#');
         Type type = typeof(GameEntry).Assembly.GetType(typeAndIndex[0]) ?? throw new Exception("no type " + typeAndIndex[0]);
-        MethodInfo method = type.GetMethods().FirstOrDefault(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == args.Length) ?? throw new Exception("no method " + target);
+        MethodInfo method = parts.Length == 2 ? Method(type, parts[1], args.Length) : null;
         object instance = null;
-        if (!method.IsStatic)
+        if (method == null || !method.IsStatic)
         {
             int index = typeAndIndex.Length > 1 ? int.Parse(typeAndIndex[1]) : 0;
             instance = typeof(Component).IsAssignableFrom(type)
-                ? PlayerLoop.Components(type).ElementAtOrDefault(index) ?? throw new Exception("no live " + typeAndIndex[0] + "#" + index)
+                ? PlayerLoop.Components(type).ElementAtOrDefault(index) ?? throw new Exception("no live " + parts[0])
                 : type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).GetValue(null);
+            for (int i = 1; i < parts.Length - 1; i++)
+                instance = instance.GetType().GetField(parts[i]).GetValue(instance);
+            method = Method(instance.GetType(), parts[parts.Length - 1], args.Length);
         }
         object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i]) : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
         object result = method.Invoke(instance, values);
         if (method.ReturnType != typeof(void))
             Console.WriteLine(result);
     }
+
+    private static MethodInfo Method(Type type, string name, int argCount) =>
+        type.GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == argCount) ?? throw new Exception("no method " + name);
 
     /// <summary>The renderer's stand-in: the open forms, the cameras, then each live label's text and sprite's name.</summary>
     public string Screen()
