@@ -42,6 +42,15 @@ public class Player
         entry.gunControl = entry.guns[0];
         entry.mMaxStarNum = 3;
         entryObject.SetActive(true);
+        // The level menu of the scene shows and hides the scene's tray.
+        DemoFrom demo = new GameObject("DemoFrom").AddComponent<DemoFrom>();
+        demo.transform.SetParent(entry.trans);
+        demo.tuopanpos = entry.tuopan.transform;
+        demo.levelBtn = new GameObject("levelBtn");
+        demo.levelBtn.transform.SetParent(demo.transform);
+        demo.returnBtn = new GameObject("returnBtn");
+        demo.returnBtn.transform.SetParent(demo.transform);
+        demo.returnBtn.SetActive(false);
         GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.transform.localPosition = new Vector3(0, 1, -10);
         camera.AddComponent<Camera>();
@@ -71,6 +80,7 @@ public class Player
                 case "close": GameEntry.uIManager.CloseUIForm(words[1]); break;
                 case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
                 case "screen": Console.Write(Screen()); break;
+                case "video": ad.AdvertisementJSB.videoAvailable = words[1] == "on"; break;
                 default: Call(words[0], words.Skip(1).ToArray()); break;
             }
         }

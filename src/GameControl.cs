@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -15,6 +16,10 @@ public class GameControl : MonoBehaviour
     private int rewardGold;
     //新皮肤面板的物品id
     private int newGetId;
+    //发射的球数
+    private int shots;
+
+    public bool HasLevel { get { return level != null; } }
 
     public void Awake()
     {
@@ -40,8 +45,9 @@ public class GameControl : MonoBehaviour
                     LevelClear();
                 break;
             case GameEventType.Fire:
-                if (data.PaodanNum <= 0 && !data.isCurLvClear)
-                    LevelFailed();
+                shots++;
+                if (data.PaodanNum <= 0)
+                    StartCoroutine(FailAfterLastBall(shots));
                 break;
             case GameEventType.ChangePaoSkin:
                 GameEntry.gameEntry.SetGun(Singleton<GameConfig>.Instance.cannonSkinDict[data.PaoSkin].paoIndex);
@@ -64,9 +70,21 @@ public class GameControl : MonoBehaviour
         TalkingData.LogQuestCompleted(data.Checkpoints - 1, data.curLevelName, 100, data.deadNum);
     }
 
+    /// <summary>
+    /// The level fails when the last ball has had its time, unless the goal was reached or more balls were fired.
+    /// </summary>
+    private IEnumerator FailAfterLastBall(int shot)
+    {
+        yield return new WaitForSeconds(GameEntry.gameEntry.gunControl.ballLifeTime);
+        GameData data = Singleton<GameData>.Instance;
+        if (shot == shots && data.isGameing && data.PaodanNum <= 0)
+            LevelFailed();
+    }
+
     private void LevelFailed()
     {
         GameData data = Singleton<GameData>.Instance;
+        data.isGameing = false;
         data.deadNum++;
         GameEntry.uIManager.OpenUIForm("BattleForm");
         TalkingData.LogQuestFailed(data.Checkpoints, data.curLevelName, data.KillNum, data.deadNum);
@@ -129,6 +147,7 @@ public class GameControl : MonoBehaviour
     public void OnExtraReward()
     {
         Singleton<GameData>.Instance.PaodanNum += 3;
+        Singleton<GameData>.Instance.isGameing = true;
         GameEntry.gameEntry.paodanNum.text = Singleton<GameData>.Instance.PaodanNum.ToString();
         GameEntry.uIManager.CloseUIForm("BattleForm");
         GunControl.CanFire = true;
@@ -178,7 +197,9 @@ public class GameControl : MonoBehaviour
 
     public void BulletRewardCallBack()
     {
-        Singleton<GameData>.Instance.bulletVideoDic[GameEntry.gameEntry.SpecialId].playCount--;
+        VideoData video = Singleton<GameData>.Instance.bulletVideoDic[GameEntry.gameEntry.SpecialId];
+        if (video.playCount > 0)
+            video.playCount--;
         Singleton<GameData>.Instance.SaveData();
         SuperFirePlane.Instance.gameObject.SetActive(true);
         SuperFirePlane.Instance.OpenUI();
@@ -190,6 +211,7 @@ public class GameControl : MonoBehaviour
     private void NextLevel()
     {
         VictoryForm.Instance.gameObject.SetActive(false);
+        SuperFirePlane.Instance.gameObject.SetActive(false);
         int passed = Singleton<GameData>.Instance.Checkpoints - 1;
         foreach (cannonSkin cannon in Singleton<GameConfig>.Instance.cannonSkinDict.Values)
         {

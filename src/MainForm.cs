@@ -46,6 +46,8 @@ public class MainForm : UIFormLogic
         tipsBox.gameObject.SetActive(false);
         skinItem.gameObject.SetActive(false);
         sceneItem.gameObject.SetActive(false);
+        // The saved cannon is the gun in play.
+        GameEntry.gameEntry.SetGun(Singleton<GameConfig>.Instance.cannonSkinDict[Singleton<GameData>.Instance.PaoSkin].paoIndex);
         GameEntry.gameEntry.gameEvent.AddHandler(OnGameEvent, events);
     }
 
@@ -69,6 +71,7 @@ public class MainForm : UIFormLogic
         {
             case GameEventType.GoldUpdate:
                 goldLabel.text = Singleton<GameData>.Instance.Money.ToString();
+                ShowShop();
                 break;
             case GameEventType.ChangePaoSkin:
             case GameEventType.ChangeMapSkin:
@@ -119,14 +122,19 @@ public class MainForm : UIFormLogic
         menu.SetActive(false);
         GameEntry.gameEntry.tuopan.SetActive(true);
         GunControl.CanFire = true;
-        GameControl.Instance.LoadLV();
+        Singleton<GameData>.Instance.isCameraMove = false;
+        // 再来一次 keeps the level on the tray.
+        if (!GameControl.Instance.HasLevel)
+            GameControl.Instance.LoadLV();
     }
 
     public void ReturnMain()
     {
         menu.SetActive(true);
+        ShowShop();
         GameEntry.gameEntry.tuopan.SetActive(false);
         GunControl.CanFire = false;
+        Singleton<GameData>.Instance.isCameraMove = true;
         GameControl.Instance.PaoTuiHui();
     }
 

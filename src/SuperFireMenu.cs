@@ -29,6 +29,7 @@ public class SuperFireMenu : MonoBehaviour
             if (items.Count <= index)
                 items.Add(MainForm.AddItem(item, grid));
             items[index].Init(index, info, this, info.Id == Singleton<GameData>.Instance.CurrentSuperFireId);
+            items[index].ImgSelected.gameObject.SetActive(info.Id == Singleton<GameData>.Instance.CurrentSuperFireId);
             index++;
         }
         grid.Reposition();

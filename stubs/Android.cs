@@ -7,7 +7,7 @@ namespace ad
 {
     public static class AdvertisementJSB
     {
-        /// <summary>A rewarded video is ready unless a test clears this.</summary>
+        /// <summary>A rewarded video is ready unless a test or the start's `video off` clears this.</summary>
         public static bool videoAvailable = true;
         public static readonly List<string> requests = new List<string>();
 

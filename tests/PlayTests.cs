@@ -64,19 +64,24 @@ public class PlayTests
         Assert.Contains(name, TestGame.Data.LvNames);
         Assert.Equal(name, GameEntry.gameEntry.tuopan.transform.GetChild(0).name);
         Assert.False(TestGame.Main.menu.activeSelf);
+        player.Wait(2);
+        Assert.InRange(Camera.main.transform.localPosition.y, 0.99f, 1.01f);
 
         player.Run("MainForm.ReturnMain");
+        player.Wait(2);
+        Assert.True(Camera.main.transform.localPosition.y > 1.1f);
         Assert.Equal(0, GameEntry.gameEntry.tuopan.transform.childCount);
         Assert.False(GameEntry.gameEntry.tuopan.activeSelf);
         Assert.False(TestGame.Data.isGameing);
 
-        player.Run("open DemoFrom");
         player.Run("DemoFrom.OpenSevenLevel");
-        DemoFrom demo = TestGame.Form<DemoFrom>("DemoFrom");
+        DemoFrom demo = (DemoFrom)PlayerLoop.Components(typeof(DemoFrom)).First();
         Assert.True(demo.returnBtn.activeSelf && !demo.levelBtn.activeSelf);
-        Assert.True(TestGame.Data.isGameing);
+        int balls = TestGame.Data.PaodanNum;
+        player.Run("tap");
+        Assert.Equal(balls - 1, TestGame.Data.PaodanNum);
         player.Run("DemoFrom.ReturnMain");
-        Assert.False(GunControl.CanFire || TestGame.Data.isGameing);
+        Assert.False(GunControl.CanFire || TestGame.Data.isGameing || GameEntry.gameEntry.tuopan.activeSelf);
     }
 
     [Fact]
@@ -104,20 +109,29 @@ public class PlayTests
         player.Run("MainForm.StartGame");
         TestGame.Data.PaodanNum = 1;
         player.Run("tap");
-        BattleForm battle = TestGame.Form<BattleForm>("BattleForm");
-        Assert.NotNull(battle);
+        // The last ball's knock counts; the level fails when the ball has had its time.
+        player.Run("knock");
+        Assert.Null(TestGame.Form<BattleForm>("BattleForm"));
+        player.Wait(3);
+        Assert.NotNull(TestGame.Form<BattleForm>("BattleForm"));
         Assert.False(GunControl.CanFire);
         Assert.Equal(1, TestGame.Data.deadNum);
         Assert.Single(MachbirdSDK.questsFailed);
+        player.Run("knock");
+        player.Run("knock");
+        Assert.Equal(1, TestGame.Data.KillNum);
 
         player.Run("BattleForm.ShowAdvertisement");
         Assert.Equal(3, TestGame.Data.PaodanNum);
         Assert.Null(TestGame.Form<BattleForm>("BattleForm"));
         Assert.True(GunControl.CanFire);
+        player.Run("knock");
+        Assert.Equal(2, TestGame.Data.KillNum);
 
-        ad.AdvertisementJSB.videoAvailable = false;
+        player.Run("video off");
         TestGame.Data.PaodanNum = 1;
         player.Run("tap");
+        player.Wait(3);
         TestGame.Form<BattleForm>("BattleForm").ShowAdvertisement();
         Assert.Equal(3, TestGame.Data.PaodanNum);
     }
@@ -130,17 +144,23 @@ public class PlayTests
         TestGame.Data.deadNum = 1;
         TestGame.Data.PaodanNum = 1;
         player.Run("tap");
+        player.Wait(3);
         player.Run("BattleForm.ReStart");
         Assert.Contains(((int)AdvertType.TableScreen).ToString(), ad.AdvertisementJSB.requests);
         Assert.Equal(0, TestGame.Data.deadNum);
         Assert.NotNull(TestGame.Form<BattleForm>("BattleForm"));
 
+        // 再来一次 replays the failed level, loaded once.
+        string level = TestGame.Data.curLevelName;
         player.Run("BattleForm.ReStart");
         Assert.Null(TestGame.Form<BattleForm>("BattleForm"));
         Assert.True(GunControl.CanFire && TestGame.Data.isGameing);
+        Assert.Equal(new[] { level }, TestGame.Data.LvNames);
+        Assert.Equal(1, GameEntry.gameEntry.tuopan.transform.childCount);
 
         TestGame.Data.PaodanNum = 1;
         player.Run("tap");
+        player.Wait(3);
         BattleForm.ReLoadCurLv("a", "0");
         Assert.Equal("a", TestGame.Form<BattleForm>("BattleForm").BattleNoAdsTips.tips1.text);
         player.Run("BattleForm.OpenRankForm");
@@ -193,6 +213,10 @@ public class PlayTests
         Assert.Equal(2, TestGame.Data.CurrentSuperFireId);
         Assert.Equal(1, TestGame.Data.bullets[2].isBuy);
         Assert.Equal("zidan_2", TestGame.Main.specialicon.spriteName);
+        player.Run("VictoryForm.BulletReward");
+        Assert.Equal(0, TestGame.Data.bulletVideoDic[2].playCount);
+        player.Run("VictoryForm.BoxBtn");
+        Assert.False(SuperFirePlane.Instance.gameObject.activeSelf);
     }
 
     [Fact]

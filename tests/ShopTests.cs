@@ -14,8 +14,10 @@ public class ShopTests
         Assert.False(Skin(3).mainMessageBox.up.activeSelf);
         Assert.Equal("0/200", Skin(3).mainMessageBox.tips2.text);
 
+        // Diamonds earned in play: the shop is worked out again on the way back to the menu.
+        player.Run("MainForm.StartGame");
         TestGame.Data.Money = 300;
-        player.Run("MainForm.ShowShop");
+        player.Run("MainForm.ReturnMain");
         Skin(3).OnClickSelected();
         Assert.Equal("200", Skin(3).WantBuyPanel.tips2.text);
         Skin(3).WantBuyPanel.SureTips();
@@ -44,10 +46,12 @@ public class ShopTests
         Assert.Equal(4, TestGame.Data.PaoSkin);
         Assert.Equal(1, TestGame.Data.skins[4].cannonState);
 
-        ad.AdvertisementJSB.videoAvailable = false;
+        player.Run("video off");
         TestGame.Data.skins[4].cannonState = 2;
         Skin(4).OnClickSelected();
         Assert.Equal(TextManage.NotConnected, TestGame.Form<MessageFrom>("MessageFrom").uILabel.text);
+        player.Run("MessageFrom.OnStyleClick_OK");
+        Assert.Null(TestGame.Form<MessageFrom>("MessageFrom"));
     }
 
     [Fact]
@@ -92,6 +96,8 @@ public class ShopTests
         scatter.WantBuyPanel.SureTips();
         Assert.Equal(50, TestGame.Data.Money);
         Assert.Equal(3, TestGame.Data.CurrentSuperFireId);
+        Assert.Equal("zidan_3", TestGame.Main.specialicon.spriteName);
+        Assert.False(TestGame.Item<SuperFireItem>(menu.grid, 0).ImgSelected.gameObject.activeSelf);
 
         for (int i = 0; i < 3; i++)
             player.Run("SuperFireItem#1.OnSelectClick");

@@ -21,10 +21,12 @@ public class StartAndSaveTests
 
         TestGame.Data.Money = 42;
         TestGame.Data.Checkpoints = 3;
+        TestGame.Data.PaoSkin = 3;
         TestGame.Data.SaveData();
         TestGame.Start(folder);
         Assert.Equal(42, TestGame.Data.Money);
         Assert.Equal(3, TestGame.Data.Checkpoints);
+        Assert.Same(GameEntry.gameEntry.guns[2], GameEntry.gameEntry.gunControl);
     }
 
     [Fact]
