@@ -37,7 +37,7 @@ public static class AssetUtility
                 _DownLoadUrl = "file://" + Application.streamingAssetsPath + "/";
                 break;
             case RuntimePlatform.Android:
-                _DownLoadUrl = Application.dataPath + "/";
+                _DownLoadUrl = "jar:file://" + Application.dataPath + "!/assets/";
                 break;
         }
         return _DownLoadUrl;
@@ -67,8 +67,8 @@ public static class AssetUtility
     }
 
     /// <summary>
-    /// Returns false with obj set to default(T) when the file is absent or its JSON cannot be
-    /// parsed.
+    /// Returns false with obj set to default(T) when the file is absent or unreadable, or its JSON
+    /// cannot be parsed.
     /// </summary>
     public static bool LoadData<T>(string subPath, out T obj)
     {
@@ -78,10 +78,11 @@ public static class AssetUtility
         if (File.Exists(_path))
         {
             var _bytes = ReadFile(_path);
-            var _jsonText = Encoding.UTF8.GetString(_bytes);
 
             try
             {
+                // A failed read leaves _bytes null, which lands in the catch below.
+                var _jsonText = Encoding.UTF8.GetString(_bytes);
                 obj = JsonUtility.FromJson<T>(_jsonText);
                 return true;
             }
@@ -139,7 +140,7 @@ public static class AssetUtility
 
         try
         {
-            FileStream _fs = new FileStream(path, FileMode.Open, FileAccess.Read);
+            using FileStream _fs = new FileStream(path, FileMode.Open, FileAccess.Read);
             byte[] _data = new byte[_fs.Length];
             _fs.Read(_data, 0, (int)_fs.Length);
             _fs.Close();
@@ -168,7 +169,7 @@ public static class AssetUtility
         
             // FileMode.Create truncates an existing file, so a shorter write leaves no old bytes
             // behind.
-            FileStream _fs = new FileStream(path, FileMode.Create);
+            using FileStream _fs = new FileStream(path, FileMode.Create);
             _fs.Write(bytes, 0, bytes.Length);
             _fs.Close();
 

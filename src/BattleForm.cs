@@ -26,7 +26,7 @@ public class BattleForm : UIFormLogic
         benci.text = Singleton<GameData>.Instance.Score.ToString();
         // Firing stays off while this screen is up; Angin and StartGame turn it back on.
         GunControl.CanFire = false;
-        failure.SetActive(true);
+        failure.SetActive(false);
         revive.SetActive(true);
         StartCoroutine(PlayCountDownAnim(10));
         // The lookup and ad check happen only the first time the form is initialised, so later
@@ -68,9 +68,8 @@ public class BattleForm : UIFormLogic
             time -= Time.deltaTime;
             countDownSP.fillAmount = time/startNum;
             yield return new WaitForEndOfFrame();
-            // The check repeats on every frame after that point, so ShowFailure and its event log
-            // run many times per countdown.
-            if(time <= 7||! Advertisement.isRewardedVideoAvailable())
+            // Once shown, failure stays up, so ShowFailure and its event log run once.
+            if(!failure.activeSelf && (time <= 7||! Advertisement.isRewardedVideoAvailable()))
             ShowFailure();
 
         }
@@ -91,9 +90,8 @@ public class BattleForm : UIFormLogic
             {
                 Singleton<GameData>.Instance.isADShow = false;
                 GameEntry.gameEntry.adType = AdType.AT_Again;
-                // Ticks / 10,000,000 gives seconds; 120 seconds are added to that, and the result
-                // is added to the value already there.
-                GameEntry.gameEntry.nextadtime += System.DateTime.Now.Ticks / 10000000.0f + 120.0f;
+                // Ticks / 10,000,000 gives seconds; the next ad time is 120 seconds from now.
+                GameEntry.gameEntry.nextadtime = System.DateTime.Now.Ticks / 10000000.0 + 120.0;
                 Singleton<GameData>.Instance.deadNum = 0;
                 Advertisement.ShowTableScreen();
                 return;

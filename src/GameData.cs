@@ -436,6 +436,8 @@ public class GameData : Singleton<GameData>
 
         GameEntry.gameEntry.gameDataController.SavedData.isUnlockSpecial = isUnlockSpecial;
 
+        GameEntry.gameEntry.gameDataController.SavedData.adpoints = adpoints;
+
         GameEntry.gameEntry.gameDataController.SavedData.cannonVideoDic.Clear();
         foreach (KeyValuePair<int, VideoData> item in cannonVideoDic)
         {
@@ -446,6 +448,12 @@ public class GameData : Singleton<GameData>
         foreach (KeyValuePair<int, VideoData> item in sceneVideoDic)
         {
             GameEntry.gameEntry.gameDataController.SavedData.sceneVideoDic.Add(item.Value);
+        }
+
+        GameEntry.gameEntry.gameDataController.SavedData.bulletVideoDic.Clear();
+        foreach (KeyValuePair<int, VideoData> item in bulletVideoDic)
+        {
+            GameEntry.gameEntry.gameDataController.SavedData.bulletVideoDic.Add(item.Value);
         }
 
         GameEntry.gameEntry.gameDataController.SaveData();

@@ -38,7 +38,7 @@ public class GameEntry : MonoBehaviour
 
     public ScreenUnit screenUnit;
 
-    public float nextadtime = 0;
+    public double nextadtime = 0;
     /// <summary>
     /// 广告类型
     /// </summary>
@@ -125,7 +125,7 @@ public class GameEntry : MonoBehaviour
         Singleton<GameConfig>.Instance.StartLoad();
         // Ticks are 100 ns units, so dividing by 10,000,000 gives seconds. The +180 puts the next
         // ad time three minutes after launch.
-        nextadtime = System.DateTime.Now.Ticks / 10000000f + 180;
+        nextadtime = System.DateTime.Now.Ticks / 10000000d + 180;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.runInBackground = true;
         TalkingData.Init();

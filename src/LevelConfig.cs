@@ -29,16 +29,18 @@ public class LevelConfig
 
     /// <summary>
     /// Picks a random name from levelName that is not already in GameData.Instance.LvNames. Returns
-    /// string.Empty if the id is unknown or the tries run out.
+    /// string.Empty if the id is unknown or every name is used.
     /// </summary>
     public static string GetUsableLV(int id)
     {
         if (GameConfig.Instance.LevelConfigDict.ContainsKey(id))
         {
             int i = 0;
+            int first = UnityEngine.Random.Range(0, GameConfig.Instance.LevelConfigDict[id].levelName.Count);
             while (true) 
             {
-                int randomNum = UnityEngine.Random.Range(0, GameConfig.Instance.LevelConfigDict[id].levelName.Count);
+                // Names are tried in turn from a random first one, each once.
+                int randomNum = (first + i) % GameConfig.Instance.LevelConfigDict[id].levelName.Count;
                 if (randomNum >= (GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1))
                 {
                     randomNum = GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1;
@@ -49,9 +51,7 @@ public class LevelConfig
                     return lvName;
                 }
                 i++;
-                // Stops after Count - 1 draws. Draws can repeat, so a free name can be missed:
-                // with 5 names, at most 4 draws are made.
-                if (i >= (GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1))
+                if (i >= GameConfig.Instance.LevelConfigDict[id].levelName.Count)
                     return string.Empty;
             }
         }
@@ -59,7 +59,7 @@ public class LevelConfig
     }
 
     /// <summary>
-    /// Same draw-and-give-up rule as GetUsableLV, but over midlevelName. Names are still checked
+    /// Same rule as GetUsableLV, but over midlevelName. Names are still checked
     /// against the same LvNames set.
     /// </summary>
     public static string GetMidUsableLV(int id)
@@ -67,9 +67,11 @@ public class LevelConfig
         if (GameConfig.Instance.LevelConfigDict.ContainsKey(id))
         {
             int i = 0;
+            int first = UnityEngine.Random.Range(0, GameConfig.Instance.LevelConfigDict[id].midlevelName.Count);
             while (true)
             {
-                int randomNum = UnityEngine.Random.Range(0, GameConfig.Instance.LevelConfigDict[id].midlevelName.Count);
+                // Names are tried in turn from a random first one, each once.
+                int randomNum = (first + i) % GameConfig.Instance.LevelConfigDict[id].midlevelName.Count;
                 if (randomNum >= (GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1))
                 {
                     randomNum = GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1;
@@ -80,7 +82,7 @@ public class LevelConfig
                     return lvName;
                 }
                 i++;
-                if (i >= (GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1))
+                if (i >= GameConfig.Instance.LevelConfigDict[id].midlevelName.Count)
                     return string.Empty;
             }
         }

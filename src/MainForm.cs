@@ -135,6 +135,7 @@ public class MainForm : UIFormLogic
         GameEntry.gameEntry.tuopan.SetActive(false);
         GunControl.CanFire = false;
         Singleton<GameData>.Instance.isCameraMove = true;
+        GameEntry.gameEntry.screenUnit.CameraMove();
         GameControl.Instance.PaoTuiHui();
     }
 

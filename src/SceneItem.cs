@@ -85,7 +85,7 @@ public class SceneItem : MonoBehaviour
 
         float p = 0;
 
-        // p holds isBuy at first, but the level block below always overwrites it.
+        // p holds isBuy at first; the level block below overwrites it for a level requirement.
         if (Singleton<GameData>.Instance.scenes.ContainsKey(sceneSkin.id))
         {
             p = Singleton<GameData>.Instance.scenes[sceneSkin.id].isBuy;
@@ -140,9 +140,8 @@ public class SceneItem : MonoBehaviour
         }
         else
         {
-            // With no level requirement p is 0, so the mask stays full until SetCannonBtnState or
-            // a purchase clears it.
-            p = 0;
+            // With no level requirement p is isBuy: a bought scene has no mask, any other a full one.
+            p = Singleton<GameData>.Instance.scenes[sceneSkin.id].isBuy;
         }
 
         fulock = p;

@@ -43,9 +43,10 @@ public class ScreenUnit : MonoBehaviour
                      .SetLoops(-1, LoopType.Yoyo).SetAutoKill().onUpdate += () =>
                     {
                         // This is checked on every tween update. When movement is switched off,
-                        // the camera returns to startPos over 1 s.
+                        // the loop is killed and the camera returns to startPos over 1 s.
                         if (!Singleton<GameData>.Instance.isCameraMove)
                         {
+                            transform.DOKill();
                             CameraMoveToStart();
                         }
                     };

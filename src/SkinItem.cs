@@ -119,24 +119,11 @@ public class SkinItem : MonoBehaviour
         }
         else
         {
-            // A skin with no level requirement always shows zero progress, so its price or free
-            // label stays visible.
-            percent = 0f;
+            // A skin with no level requirement shows its isBuy, so its price or free label stays
+            // visible until it is bought.
+            percent = Singleton<GameData>.Instance.skins[cannon.id].isBuy;
         }
         fulock = percent;
-
-        if ((Singleton<GameData>.Instance.skins[cannon.id]).cannonState == 4)
-        {
-            icon.spriteName = "Interface_paoying_2";
-            icon.width = 100;
-            icon.height = 100;
-        }
-        else
-        {
-            icon.spriteName = this.cannonSkin.cannonIconName;
-            icon.width = 120;
-            icon.height = 120;
-        }
 
         // The lock overlay covers what remains, e.g. progress 0.5 leaves half the icon covered.
         unlcok.fillAmount = 1.0f - percent;
@@ -177,6 +164,19 @@ public class SkinItem : MonoBehaviour
             levelObj.SetActive(false);
         }
         SetCannonBtnState();
+        // The icon follows the state that SetCannonBtnState has just worked out.
+        if ((Singleton<GameData>.Instance.skins[cannon.id]).cannonState == 4)
+        {
+            icon.spriteName = "Interface_paoying_2";
+            icon.width = 100;
+            icon.height = 100;
+        }
+        else
+        {
+            icon.spriteName = this.cannonSkin.cannonIconName;
+            icon.width = 120;
+            icon.height = 120;
+        }
     }
 
     //用钻石购买

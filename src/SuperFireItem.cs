@@ -81,7 +81,7 @@ public class SuperFireItem : MonoBehaviour
         unlcok.fillAmount = 1-progress;
         // The mask shows only while partly filled. Full cover (progress 0) and no cover (progress
         // 1) both hide it.
-        unlcok.gameObject.SetActive(unlcok.fillAmount < 1);
+        unlcok.gameObject.SetActive(unlcok.fillAmount > 0 && unlcok.fillAmount < 1);
         if (progress < 1)
         {
             if (superFire.UnlockDiamond != 0)

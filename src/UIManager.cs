@@ -30,7 +30,8 @@ public class UIManager
             m_RecycleQueue.RemoveFirst();
             uiForm.OnRecycle();
         }
-        foreach (IUIForm uiForm in m_UIForm.Values)
+        // A copy is walked, so an OnUpdate may open or close forms.
+        foreach (IUIForm uiForm in new List<IUIForm>(m_UIForm.Values))
         {
             // This uses Unity's frame times; the method's parameters aren't forwarded.
             uiForm.OnUpdate(Time.deltaTime, Time.unscaledDeltaTime);
@@ -72,7 +73,7 @@ public class UIManager
     /// </summary>
     void InternalOpenUIForm(string uiFormAssetName, object uiFormInstance, object userData)
     {
-        IUIForm uiForm = CreateUIForm(ResourceManager.GetUIFormObj(uiFormAssetName), userData);
+        IUIForm uiForm = CreateUIForm(uiFormInstance, userData);
         // Init runs before Open. The form is registered only after both, and Add throws if the
         // name is already present.
         uiForm.OnInit(uiFormAssetName, userData);

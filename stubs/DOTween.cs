@@ -1,4 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): a local-move tween that really moves the transform over the frames.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -19,7 +20,8 @@ namespace DG.Tweening
 
     public class Tweener : Tween
     {
-        private readonly Transform target;
+        internal static readonly List<Tweener> running = new List<Tweener>();
+        internal readonly Transform target;
         private readonly Vector3 end;
         private readonly float duration;
         private Vector3 start;
@@ -30,7 +32,14 @@ namespace DG.Tweening
             this.target = target;
             this.end = end;
             this.duration = duration;
+            running.Add(this);
             PlayerLoop.Tween(Step, true);
+        }
+
+        internal void Kill()
+        {
+            running.Remove(this);
+            PlayerLoop.Tween(Step, false);
         }
 
         /// <summary>The start is taken on the first frame, as DOTween does; a finished tween leaves the loop.</summary>
@@ -38,7 +47,7 @@ namespace DG.Tweening
         {
             if (target.destroyed)
             {
-                PlayerLoop.Tween(Step, false);
+                Kill();
                 return;
             }
             if (elapsed < 0)
@@ -55,13 +64,21 @@ namespace DG.Tweening
             target.localPosition = start + (end - start) * t;
             onUpdate?.Invoke();
             if (done && autoKill)
-                PlayerLoop.Tween(Step, false);
+                Kill();
         }
     }
 
     public static class ShortcutExtensions
     {
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration) => new Tweener(target, endValue, duration);
+
+        /// <summary>Stops every tween of this transform where it stands; returns how many.</summary>
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            List<Tweener> tweens = Tweener.running.FindAll(tween => tween.target == target.transform);
+            tweens.ForEach(tween => tween.Kill());
+            return tweens.Count;
+        }
     }
 
     public static class TweenSettingsExtensions

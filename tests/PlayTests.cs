@@ -120,6 +120,9 @@ public class PlayTests
         player.Run("knock");
         player.Run("knock");
         Assert.Equal(1, TestGame.Data.KillNum);
+        // The countdown shows the failure panel once.
+        player.Wait(10);
+        Assert.Single(talkingData.TalkingDataJSB.events, e => e == "31003");
 
         player.Run("BattleForm.ShowAdvertisement");
         Assert.Equal(3, TestGame.Data.PaodanNum);
@@ -147,6 +150,7 @@ public class PlayTests
         player.Wait(3);
         player.Run("BattleForm.ReStart");
         Assert.Contains(((int)AdvertType.TableScreen).ToString(), ad.AdvertisementJSB.requests);
+        Assert.InRange(GameEntry.gameEntry.nextadtime - System.DateTime.Now.Ticks / 1e7, 115, 120.1);
         Assert.Equal(0, TestGame.Data.deadNum);
         Assert.NotNull(TestGame.Form<BattleForm>("BattleForm"));
 

@@ -9,6 +9,8 @@ public class ShopTests
     public void CannonShopBuysWithDiamondsShowsRequirementsAndEquipsOwnedSkins()
     {
         Player player = TestGame.Start();
+        // Owned items with no level to reach carry no lock mask.
+        Assert.Equal(0, Scene(1).unlcok.fillAmount);
         Skin(3).OnClickSelected();
         Assert.True(Skin(3).mainMessageBox.gameObject.activeSelf);
         Assert.False(Skin(3).mainMessageBox.up.activeSelf);
@@ -22,6 +24,7 @@ public class ShopTests
         Assert.Equal("200", Skin(3).WantBuyPanel.tips2.text);
         Skin(3).WantBuyPanel.SureTips();
         Assert.Equal(100, TestGame.Data.Money);
+        Assert.Equal(0, Skin(3).unlcok.fillAmount);
         Assert.Equal(3, TestGame.Data.PaoSkin);
         Assert.Same(GameEntry.gameEntry.guns[2], GameEntry.gameEntry.gunControl);
         Assert.Equal(SkinItem.Success, TestGame.Main.tipsBox.tips1.text);

@@ -18,6 +18,7 @@ public class StartAndSaveTests
         Assert.Equal(1, GameConfig.Instance.cloudDict[4].isOpen);
         Assert.NotNull(TestGame.Main);
         Assert.Contains("10001", talkingData.TalkingDataJSB.events);
+        Assert.InRange(GameEntry.gameEntry.nextadtime - DateTime.Now.Ticks / 1e7, 175, 180.1);
 
         TestGame.Data.Money = 42;
         TestGame.Data.Checkpoints = 3;

@@ -46,6 +46,15 @@ public class UiTests
         Assert.NotNull(TestGame.Form<PersonalInformationForm>("PersonalInformationForm"));
         player.Run("close PersonalInformationForm");
         Assert.Null(TestGame.Form<PersonalInformationForm>("PersonalInformationForm"));
+
+        // A form that closes and opens forms in its update leaves the frame running: the tap fires.
+        player.Run("MainForm.StartGame");
+        int balls = TestGame.Data.PaodanNum;
+        GameEntry.uIManager.OpenUIForm("ClosingForm");
+        player.Run("tap");
+        Assert.Null(TestGame.Form<ClosingForm>("ClosingForm"));
+        Assert.NotNull(TestGame.Form<AboutForm>("AboutForm"));
+        Assert.Equal(balls - 1, TestGame.Data.PaodanNum);
     }
 
     private static int LiveCount<T>() => System.Linq.Enumerable.Count(PlayerLoop.Components(typeof(T)));
@@ -62,6 +71,10 @@ public class UiTests
         player.Wait(3);
         Assert.InRange((camera.localPosition - GameEntry.gameEntry.screenUnit.startPos).y, -0.05f, 0.05f);
         Assert.InRange((camera.localPosition - GameEntry.gameEntry.screenUnit.startPos).z, -0.05f, 0.05f);
+        // The sway is stopped, not held back: only CameraMove starts it again.
+        TestGame.Data.isCameraMove = true;
+        player.Wait(2);
+        Assert.InRange((camera.localPosition - GameEntry.gameEntry.screenUnit.startPos).y, -0.05f, 0.05f);
 
         Camera viewCamera = System.Linq.Enumerable.First(PlayerLoop.Components(typeof(UIViewport))).GetComponent<Camera>();
         Assert.Equal(0.1f, viewCamera.rect.x, 3);
@@ -71,5 +84,15 @@ public class UiTests
         Assert.Equal(0.8f, viewCamera.orthographicSize, 3);
 
         Assert.Null(GameEntry.gameEntry.GetComponent<NoDestory>());
+    }
+}
+
+/// <summary>A form that gives way to AboutForm on its first update.</summary>
+public class ClosingForm : UIFormLogic
+{
+    protected override void OnUpdate(float elapseSeconds, float realElapseSeconds)
+    {
+        GameEntry.uIManager.CloseUIForm("ClosingForm");
+        GameEntry.uIManager.OpenUIForm("AboutForm");
     }
 }
