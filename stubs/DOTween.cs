@@ -72,13 +72,9 @@ namespace DG.Tweening
     {
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration) => new Tweener(target, endValue, duration);
 
-        /// <summary>Stops every tween of this transform where it stands; returns how many.</summary>
-        public static int DOKill(this Component target, bool complete = false)
-        {
-            List<Tweener> tweens = Tweener.running.FindAll(tween => tween.target == target.transform);
-            tweens.ForEach(tween => tween.Kill());
-            return tweens.Count;
-        }
+        /// <summary>Stops every tween of this transform where it stands.</summary>
+        public static void DOKill(this Component target) =>
+            Tweener.running.FindAll(tween => tween.target == target.transform).ForEach(tween => tween.Kill());
     }
 
     public static class TweenSettingsExtensions
