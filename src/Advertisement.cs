@@ -122,7 +122,7 @@ public  class Advertisement
     /// <summary> 
     /// banner 广告是否被预加载到本地
     /// </summary>
-    public static bool IsBannerAdRready()
+    public static bool IsBannerAdReady()
     {
         // Always returns false here. BannerAd.ShowBannerAd takes its not-ready branch.
         return false;

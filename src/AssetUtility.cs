@@ -61,7 +61,7 @@ public static class AssetUtility
     /// <summary>
     /// Example: "Save/player.json" becomes persistentDataPath + "/Save/player.json".
     /// </summary>
-    public static string GetFullPersitantPath(string subPath)
+    public static string GetFullPersistentPath(string subPath)
     {
         return Application.persistentDataPath + '/' + subPath;
     }
@@ -72,7 +72,7 @@ public static class AssetUtility
     /// </summary>
     public static bool LoadData<T>(string subPath, out T obj)
     {
-        string _path = GetFullPersitantPath(subPath);
+        string _path = GetFullPersistentPath(subPath);
         Debuger.Log(_path);
         
         if (File.Exists(_path))
@@ -103,7 +103,7 @@ public static class AssetUtility
     public static void SaveData<T>(string subPath, T obj)
     {
         var _jsonText = JsonUtility.ToJson(obj);
-        var _path = GetFullPersitantPath(subPath);
+        var _path = GetFullPersistentPath(subPath);
 
         try
         {
@@ -120,7 +120,7 @@ public static class AssetUtility
     /// </summary>
     public static void RemoveData(string subPath)
     {
-        var _path = GetFullPersitantPath(subPath);
+        var _path = GetFullPersistentPath(subPath);
         
         if (File.Exists(_path))
         {

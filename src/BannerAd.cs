@@ -19,7 +19,7 @@ public class BannerAd : Singleton<BannerAd>{
         // ready.
         TalkingData.LogAdvOpen(GameEntry.gameEntry.adType.ToString(), ADVType.BANNER);
         // Readiness is logged in both branches. Only the ready branch forwards the show.
-        if (Advertisement.IsBannerAdRready())
+        if (Advertisement.IsBannerAdReady())
         {
             TalkingData.LogAdvReady(GameEntry.gameEntry.adType.ToString(), ADVType.BANNER,true);
             Advertisement.ShowBannerAd();

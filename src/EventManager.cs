@@ -67,7 +67,7 @@ public enum GameEventType
 /// <summary>
 /// DelHandler takes the event before the handler, the reverse of AddHandler's argument order.
 /// </summary>
-public interface IGameEventMamager
+public interface IGameEventManager
 {
     /// <summary>
     /// 添加处理函数

@@ -31,7 +31,7 @@ public class GameConfig : Singleton<GameConfig>
     /// <summary>
     /// 使用本地的云端配置表
     /// </summary>
-    public void GetLockCloudFileContent()
+    public void GetLocalCloudFileContent()
     {
         AnalyzeCloudConfig(Singleton<AppLoader>.Instance.GetConfigText("knockballscontrol"));
     }

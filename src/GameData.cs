@@ -21,7 +21,7 @@ public class GameData : Singleton<GameData>
     int checkpoints;
     int selectpoint;
     int paoSkin;
-    int secneSkin;
+    int sceneSkin;
     public float levelTimes;
     float playtimes;
     LevelConfig curLvConfig;
@@ -89,8 +89,8 @@ public class GameData : Singleton<GameData>
 
     public int SceneSkin
     {
-        get { return secneSkin; }
-        set { secneSkin = value; }
+        get { return sceneSkin; }
+        set { sceneSkin = value; }
     }
 
     public float Playtimes
@@ -342,7 +342,7 @@ public class GameData : Singleton<GameData>
 
 
         isMusicOn = GameEntry.gameEntry.gameDataController.SavedData.isMusicOn;
-        MusicManager.Instance.isPlayeMusic = isMusicOn;
+        MusicManager.Instance.isPlayMusic = isMusicOn;
         isZhendong = GameEntry.gameEntry.gameDataController.SavedData.isZhendong;
         isUnlockSpecial = GameEntry.gameEntry.gameDataController.SavedData.isUnlockSpecial;
 
@@ -375,12 +375,12 @@ public class GameData : Singleton<GameData>
         if (Singleton<GameData>.Instance.isMusicOn)
         {
             MusicManager.Instance.BgVolume = 1.0f;
-            MusicManager.Instance.EffectVolmue = 1.0f;
+            MusicManager.Instance.EffectVolume = 1.0f;
         }
         else
         {
             MusicManager.Instance.BgVolume = 0f;
-            MusicManager.Instance.EffectVolmue = 0f;
+            MusicManager.Instance.EffectVolume = 0f;
         }
         // ModifyRankInfo saves on its own. The SaveData after it writes the catalogue top-ups and
         // everything else.

@@ -33,7 +33,7 @@ public class GameEntry : MonoBehaviour
     /// 枪的控制类
     /// </summary>
     public GunControl gunControl;
-    public IGameEventMamager gameEvent;
+    public IGameEventManager gameEvent;
     static public GameEntry gameEntry;
 
     public ScreenUnit screenUnit;
@@ -149,7 +149,7 @@ public class GameEntry : MonoBehaviour
         // instead.
         if (json.Equals("") || json.Length < 2)
         {
-            Singleton<GameConfig>.Instance.GetLockCloudFileContent();
+            Singleton<GameConfig>.Instance.GetLocalCloudFileContent();
             Debuger.Log("使用本地配置表");
         }
         else
@@ -190,14 +190,14 @@ public class GameEntry : MonoBehaviour
                 if (hit.collider != null && (!(hit.collider.gameObject.layer != 29 && hit.collider.tag != "Cube" && hit.collider.tag != "Untagged") || hit.collider.tag == "Exploder"))
                 {
 
-                    if (!GunControl.isFireSpecical)
+                    if (!GunControl.isFireSpecial)
                         gunControl.Fire();
                 }
             }
         }
         // This sits outside the UI and raycast checks, so special fire triggers on any tap, even
         // over UI or on nothing.
-        if (Input.GetMouseButtonDown(0) && GunControl.isFireSpecical)
+        if (Input.GetMouseButtonDown(0) && GunControl.isFireSpecial)
         {
             gunControl.FireEspecially();
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Keeps the handlers of each event and calls them in the order they were added.
 /// </summary>
-public class GameEventManager : IGameEventMamager
+public class GameEventManager : IGameEventManager
 {
     private readonly Dictionary<GameEventType, GameEventHandler> handlers = new Dictionary<GameEventType, GameEventHandler>();
 

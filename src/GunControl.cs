@@ -7,7 +7,7 @@ using UnityEngine;
 public class GunControl : MonoBehaviour
 {
     public static bool CanFire = false;
-    public static bool isFireSpecical = false;
+    public static bool isFireSpecial = false;
 
     public float ballLifeTime = 3f;
 
@@ -26,7 +26,7 @@ public class GunControl : MonoBehaviour
     /// </summary>
     public void FireEspecially()
     {
-        isFireSpecical = false;
+        isFireSpecial = false;
         SuperFireInfo info = Singleton<GameConfig>.Instance.SuperFireInfoDict[Singleton<GameData>.Instance.CurrentSuperFireId];
         Shoot(info.SuperFireType.ToString());
         Debuger.Log("special fire: {0}", info.Name);

@@ -40,12 +40,12 @@ public class LevelConfig
             while (true) 
             {
                 // Names are tried in turn from a random first one, each once.
-                int randomNum = (first + i) % GameConfig.Instance.LevelConfigDict[id].levelName.Count;
-                if (randomNum >= (GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1))
+                int index = (first + i) % GameConfig.Instance.LevelConfigDict[id].levelName.Count;
+                if (index >= (GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1))
                 {
-                    randomNum = GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1;
+                    index = GameConfig.Instance.LevelConfigDict[id].levelName.Count - 1;
                 }
-                string lvName = GameConfig.Instance.LevelConfigDict[id].levelName[randomNum];
+                string lvName = GameConfig.Instance.LevelConfigDict[id].levelName[index];
                 if (! GameData.Instance.LvNames.Contains(lvName))
                 {
                     return lvName;
@@ -71,12 +71,12 @@ public class LevelConfig
             while (true)
             {
                 // Names are tried in turn from a random first one, each once.
-                int randomNum = (first + i) % GameConfig.Instance.LevelConfigDict[id].midlevelName.Count;
-                if (randomNum >= (GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1))
+                int index = (first + i) % GameConfig.Instance.LevelConfigDict[id].midlevelName.Count;
+                if (index >= (GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1))
                 {
-                    randomNum = GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1;
+                    index = GameConfig.Instance.LevelConfigDict[id].midlevelName.Count - 1;
                 }
-                string lvName = GameConfig.Instance.LevelConfigDict[id].midlevelName[randomNum];
+                string lvName = GameConfig.Instance.LevelConfigDict[id].midlevelName[index];
                 if (!GameData.Instance.LvNames.Contains(lvName))
                 {
                     return lvName;

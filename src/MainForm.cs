@@ -145,7 +145,7 @@ public class MainForm : UIFormLogic
     public void OnSpecialClick()
     {
         if (Singleton<GameData>.Instance.bullets[Singleton<GameData>.Instance.CurrentSuperFireId].isBuy == 1)
-            GunControl.isFireSpecical = true;
+            GunControl.isFireSpecial = true;
     }
 
     public void SelectPaoSkin(SkinItem item)

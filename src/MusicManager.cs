@@ -3,7 +3,7 @@
 /// </summary>
 public class MusicManager : Singleton<MusicManager>
 {
-    public bool isPlayeMusic;
+    public bool isPlayMusic;
     public float BgVolume;
-    public float EffectVolmue;
+    public float EffectVolume;
 }

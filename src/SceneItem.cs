@@ -128,10 +128,10 @@ public class SceneItem : MonoBehaviour
         {
             // Checkpoints is one ahead of the level being played. With mPoint 10 and Checkpoints
             // 6, p = 5 / 10 = 0.5 and half the lock mask remains.
-            int roundcurrect = Singleton<GameData>.Instance.Checkpoints - 1; //实际所在的关卡为存储的关卡-1;                           
-            if (roundcurrect <= sceneSkin.mPoint)
+            int currentRound = Singleton<GameData>.Instance.Checkpoints - 1; //实际所在的关卡为存储的关卡-1;                           
+            if (currentRound <= sceneSkin.mPoint)
             {
-                p = (float)roundcurrect / (float)sceneSkin.mPoint;
+                p = (float)currentRound / (float)sceneSkin.mPoint;
             }
             else
             {

@@ -5,10 +5,10 @@ public class ScreenUnit : MonoBehaviour
 {
 
     public Vector3 startPos = new Vector3(0, 1, -10);
-    private float rate2;
+    private float screenRate;
     private float height = 1280;
     private float width = 720;
-    private float rate1 = 1280.0f / 720.0f;
+    private float designRate = 1280.0f / 720.0f;
 
     public Transform daopao;
     // Use this for initialization
@@ -21,7 +21,7 @@ public class ScreenUnit : MonoBehaviour
 
     void Start()
     {
-        rate2 = (float)Screen.height / (float)Screen.width;
+        screenRate = (float)Screen.height / (float)Screen.width;
 
         CameraMove();
     }

@@ -385,23 +385,23 @@ public class SkinItem : MonoBehaviour
         {
             // With no saved record only skin id 1 is treated as installable; all others show
             // unlock requirements.
-            int __rate = 0;
+            int state = 0;
             if (cannonSkin.id == 1)
             {
-                __rate = 1;
+                state = 1;
             }
             else
             {
-                __rate = 4;
+                state = 4;
             }
 
             // 1 == 安装
-            if (__rate == (int)CannonState.Install)
+            if (state == (int)CannonState.Install)
             {
                 ChangeCannonSkin();
             }
             // 2 == 视频
-            else if (__rate == (int)CannonState.Video)
+            else if (state == (int)CannonState.Video)
             {
                 if (Advertisement.isRewardedVideoAvailable())
                 {
@@ -414,12 +414,12 @@ public class SkinItem : MonoBehaviour
                 }
             }
             // 3 == 钻石购买
-            else if (__rate == (int)CannonState.Diamandbuy)
+            else if (state == (int)CannonState.Diamandbuy)
             {
                 WantBuyThis();
             }
             // 4 == 开启但未解锁
-            else if (__rate == (int)CannonState.OpenButNotBuy)
+            else if (state == (int)CannonState.OpenButNotBuy)
             {
                 ShowUnlockTips();
             }

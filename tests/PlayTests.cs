@@ -43,7 +43,7 @@ public class PlayTests
         player.Run("MainForm.OnSpecialClick");
         player.Run("tap");
         Assert.Equal(balls, TestGame.Data.PaodanNum);
-        Assert.False(GunControl.isFireSpecical);
+        Assert.False(GunControl.isFireSpecial);
         Assert.NotNull(Pooled("HuoJianBullet"));
 
         TestGame.Data.PaoSkin = 3;

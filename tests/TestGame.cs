@@ -14,7 +14,7 @@ public static class TestGame
         foreach (Type type in typeof(GameEntry).Assembly.GetTypes())
             if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
                 type.BaseType.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        GunControl.CanFire = GunControl.isFireSpecical = false;
+        GunControl.CanFire = GunControl.isFireSpecial = false;
         ad.AdvertisementJSB.videoAvailable = true;
         ad.AdvertisementJSB.requests.Clear();
         talkingData.TalkingDataJSB.events.Clear();
