@@ -35,7 +35,7 @@ public class GameDataController : SavedDataController<SavedData> {
         me.user_name = "MY";
         me.country_id = "qizhi_01";
         me.rank_id = 1;
-        me.user_id = 0.ToString();
+        me.user_id = "0";
         me.time = 0;
         me.dataTime = System.DateTime.Now;
         initialData.RankInfo.Add(me);

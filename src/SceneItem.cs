@@ -131,7 +131,7 @@ public class SceneItem : MonoBehaviour
             int currentRound = Singleton<GameData>.Instance.Checkpoints - 1; //实际所在的关卡为存储的关卡-1;                           
             if (currentRound <= sceneSkin.mPoint)
             {
-                p = (float)currentRound / (float)sceneSkin.mPoint;
+                p = (float)currentRound / sceneSkin.mPoint;
             }
             else
             {
@@ -168,7 +168,7 @@ public class SceneItem : MonoBehaviour
             else
             {
                 zuanshiObj.SetActive(false);
-                FreeTxt.SetActive(Singleton<GameData>.Instance.scenes[scene.id].isBuy != 1 ? true : false);
+                FreeTxt.SetActive(Singleton<GameData>.Instance.scenes[scene.id].isBuy != 1);
             }
         }
         else
@@ -418,7 +418,7 @@ public class SceneItem : MonoBehaviour
                         {
                             // Remaining ads are shown as "X" plus the count, so 3 ads left reads
                             // "X3".
-                            videoLB.text = string.Format("X" + Singleton<GameData>.Instance.sceneVideoDic[skin.id].playCount);
+                            videoLB.text = "X" + Singleton<GameData>.Instance.sceneVideoDic[skin.id].playCount;
                             skin.cannonState = 2;
                             videoLB.gameObject.SetActive(true);
                             bg.gameObject.SetActive(true);
@@ -437,7 +437,7 @@ public class SceneItem : MonoBehaviour
                             }
                             // "Free" shows only for items that cost no diamonds and are not yet
                             // bought.
-                            FreeTxt.SetActive(Singleton<GameData>.Instance.scenes[skin.id].isBuy != 1 && !(sceneSkin.mMoney > 0) ? true : false);
+                            FreeTxt.SetActive(Singleton<GameData>.Instance.scenes[skin.id].isBuy != 1 && !(sceneSkin.mMoney > 0));
                         }
                     }
                     else
@@ -450,7 +450,7 @@ public class SceneItem : MonoBehaviour
                             zuanshi.text = sceneSkin.mMoney.ToString();
                             zuanshiObj.SetActive(true);
                         }
-                        FreeTxt.SetActive(Singleton<GameData>.Instance.scenes[skin.id].isBuy != 1 && !(sceneSkin.mMoney > 0) ? true : false);
+                        FreeTxt.SetActive(Singleton<GameData>.Instance.scenes[skin.id].isBuy != 1 && !(sceneSkin.mMoney > 0));
                         // The badge is hidden because requirements are not met yet.
                         gettips.gameObject.SetActive(false);
                     }

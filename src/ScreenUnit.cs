@@ -21,7 +21,7 @@ public class ScreenUnit : MonoBehaviour
 
     void Start()
     {
-        screenRate = (float)Screen.height / (float)Screen.width;
+        screenRate = (float)Screen.height / Screen.width;
 
         CameraMove();
     }

@@ -60,7 +60,7 @@ public class SkinItem : MonoBehaviour
         if (Singleton<GameData>.Instance.skins.ContainsKey(cannon.id))
         {
             percent = Singleton<GameData>.Instance.skins[cannon.id].isBuy;
-            choosetxt.gameObject.SetActive((Singleton<GameData>.Instance.skins[cannon.id]).cannonState == 1);
+            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.skins[cannon.id].cannonState == 1);
         }
         else
         {
@@ -84,7 +84,7 @@ public class SkinItem : MonoBehaviour
             Singleton<GameData>.Instance.SaveData();
 
             percent = Singleton<GameData>.Instance.skins[cannon.id].isBuy;
-            choosetxt.gameObject.SetActive((Singleton<GameData>.Instance.skins[cannon.id]).cannonState == 1);
+            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.skins[cannon.id].cannonState == 1);
         }
 
         if (select)
@@ -109,7 +109,7 @@ public class SkinItem : MonoBehaviour
 
             if (chap <= this.cannonSkin.mPoint)
             {
-                percent = ((float)(chap)) / ((float)(this.cannonSkin.mPoint));
+                percent = (float)chap / this.cannonSkin.mPoint;
             }
             else
             {
@@ -165,7 +165,7 @@ public class SkinItem : MonoBehaviour
         }
         SetCannonBtnState();
         // The icon follows the state that SetCannonBtnState has just worked out.
-        if ((Singleton<GameData>.Instance.skins[cannon.id]).cannonState == 4)
+        if (Singleton<GameData>.Instance.skins[cannon.id].cannonState == 4)
         {
             icon.spriteName = "Interface_paoying_2";
             icon.width = 100;
@@ -190,7 +190,7 @@ public class SkinItem : MonoBehaviour
         else
         {
 
-            WantBuyPanel.buy = new BuyOk(buyok);
+            WantBuyPanel.buy = buyok;
 
             // A zero price skips the confirm box and unlocks at once.
             if (cannonSkin.mMoney != 0)
@@ -300,7 +300,7 @@ public class SkinItem : MonoBehaviour
                 // This index throws if cannonVideoDic has no entry for the skin id.
                 if (Singleton<GameData>.Instance.cannonVideoDic[rate.id].playCount > 0)
                 {
-                    videoNumLB.text = string.Format("X" + Singleton<GameData>.Instance.cannonVideoDic[rate.id].playCount);
+                    videoNumLB.text = "X" + Singleton<GameData>.Instance.cannonVideoDic[rate.id].playCount;
                     rate.cannonState = (int)CannonState.Video;
 
                     videoNumLB.gameObject.SetActive(true);

@@ -145,7 +145,7 @@ public class SuperFireItem : MonoBehaviour
                         {
                             // While any videos remain, state 2 (watch a video) wins over the
                             // diamond offer.
-                            videoNumLB.text = string.Format("X" + Singleton<GameData>.Instance.bulletVideoDic[SuperFireId].playCount);
+                            videoNumLB.text = "X" + Singleton<GameData>.Instance.bulletVideoDic[SuperFireId].playCount;
                              skin.cannonState = 2;
                             videoNumLB.gameObject.SetActive(true);
                             bg.gameObject.SetActive(true);
@@ -187,7 +187,7 @@ public class SuperFireItem : MonoBehaviour
                     gettips.gameObject.SetActive(false);
                     if (Singleton<GameData>.Instance.bulletVideoDic[SuperFireId].playCount > 0)
                     {
-                        videoNumLB.text = string.Format("X" + Singleton<GameData>.Instance.bulletVideoDic[SuperFireId].playCount);
+                        videoNumLB.text = "X" + Singleton<GameData>.Instance.bulletVideoDic[SuperFireId].playCount;
                         skin.cannonState = 2;
                         videoNumLB.gameObject.SetActive(true);
                         bg.gameObject.SetActive(true);

@@ -37,7 +37,7 @@ public class SuperFirePlane : MonoBehaviour
             UIFormLogic uiForm = GameEntry.uIManager.GetUIByName("MainForm");
             if(uiForm!=null)
             {
-                MainForm mainForm =(uiForm as MainForm);
+                MainForm mainForm = uiForm as MainForm;
                 if(Singleton<GameConfig>.Instance.SuperFireInfoDict.ContainsKey(Singleton<GameData>.Instance.CurrentSuperFireId))
                 {
                     mainForm.specialicon.spriteName = Singleton<GameConfig>.Instance.SuperFireInfoDict[Singleton<GameData>.Instance.CurrentSuperFireId].Icon;

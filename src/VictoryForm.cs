@@ -54,7 +54,7 @@ public class VictoryForm : MonoBehaviour {
         clearScoreR.text = (Singleton<GameData>.Instance.Checkpoints + 1).ToString();
         clearCheckPoint.text = Singleton<GameData>.Instance.Score.ToString();
         // The best record shown is GoodPoints plus this run's Score.
-        clearBestPoint.text = string.Format(TextManage.BestRecord+": {0}", (Singleton<GameData>.Instance.GoodPoints + Singleton<GameData>.Instance.Score).ToString());
+        clearBestPoint.text = string.Format(TextManage.BestRecord+": {0}", Singleton<GameData>.Instance.GoodPoints + Singleton<GameData>.Instance.Score);
 
         allUnlock = true;
 
