@@ -292,7 +292,7 @@ public class GameControl : MonoBehaviour
         video.playCount--;
         if (video.playCount > 0)
             return false;
-        item.cannonState = 1;
+        item.cannonState = (int)CannonState.Install;
         item.isBuy = 1;
         item.redPoint = 0;
         return true;

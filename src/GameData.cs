@@ -183,7 +183,7 @@ public class GameData : Singleton<GameData>
                     skin_n.redPoint = 0;
                     skin_n.firstGet = 1;
                     skin_n.videoCount = 0;
-                    skin_n.cannonState = 1;
+                    skin_n.cannonState = (int)CannonState.Install;
                 }
                 else
                 {
@@ -192,7 +192,7 @@ public class GameData : Singleton<GameData>
                     skin_n.redPoint = 0;
                     skin_n.firstGet = 0;
                     skin_n.videoCount = item.Value.UnlockAd;
-                    skin_n.cannonState = 4;
+                    skin_n.cannonState = (int)CannonState.OpenButNotBuy;
                 }
                 GameEntry.gameEntry.gameDataController.SavedData.bullets.Add(skin_n);
             }
@@ -250,7 +250,7 @@ public class GameData : Singleton<GameData>
                     skin_n.redPoint = 0;
                     skin_n.firstGet = 1;
                     skin_n.videoCount = 0;
-                    skin_n.cannonState = 1;
+                    skin_n.cannonState = (int)CannonState.Install;
                 }
                 else
                 {
@@ -258,7 +258,7 @@ public class GameData : Singleton<GameData>
                     skin_n.redPoint = 0;
                     skin_n.firstGet = 0;
                     skin_n.videoCount = item.Value.mAdcout;
-                    skin_n.cannonState = 4;
+                    skin_n.cannonState = (int)CannonState.OpenButNotBuy;
                 }
                 GameEntry.gameEntry.gameDataController.SavedData.skins.Add(skin_n);
             }
@@ -278,7 +278,7 @@ public class GameData : Singleton<GameData>
                     skin_n.redPoint = 0;
                     skin_n.firstGet = 1;
                     skin_n.videoCount = 0;
-                    skin_n.cannonState = 1;
+                    skin_n.cannonState = (int)CannonState.Install;
                 }
                 else
                 {
@@ -287,7 +287,7 @@ public class GameData : Singleton<GameData>
                     skin_n.redPoint = 0;
                     skin_n.firstGet = 0;
                     skin_n.videoCount = item.Value.mAdcout;
-                    skin_n.cannonState = 4;
+                    skin_n.cannonState = (int)CannonState.OpenButNotBuy;
                 }
                 GameEntry.gameEntry.gameDataController.SavedData.scenes.Add(skin_n);
             }

@@ -95,14 +95,14 @@ public class GameDataController : SavedDataController<SavedData> {
                     s.redPoint = 0;
                     s.firstGet = 1;
                     s.videoCount = 0;
-                    s.cannonState = 1;
+                    s.cannonState = (int)CannonState.Install;
                 }
                 else {
                     s.isBuy = 0;
                     s.redPoint = 0;
                     s.firstGet = 0;
                     s.videoCount = item.Value.mAdcout;
-                    s.cannonState = 4;
+                    s.cannonState = (int)CannonState.OpenButNotBuy;
                 }
 
                 initialData.skins.Add(s);
@@ -121,7 +121,7 @@ public class GameDataController : SavedDataController<SavedData> {
                     s.redPoint = 0;
                     s.firstGet = 1;
                     s.videoCount = 0;
-                    s.cannonState = 1;
+                    s.cannonState = (int)CannonState.Install;
                 }
                 else {
                     s.id = item.Value.id;
@@ -129,7 +129,7 @@ public class GameDataController : SavedDataController<SavedData> {
                     s.redPoint = 0;
                     s.firstGet = 0;
                     s.videoCount = item.Value.mAdcout;
-                    s.cannonState = 4;
+                    s.cannonState = (int)CannonState.OpenButNotBuy;
 
                 }
 
@@ -148,7 +148,7 @@ public class GameDataController : SavedDataController<SavedData> {
                     s.redPoint = 0;
                     s.firstGet = 1;
                     s.videoCount = 0;
-                    s.cannonState = 1;
+                    s.cannonState = (int)CannonState.Install;
                 }
                 else {
                     s.id = item.Value.Id;
@@ -156,7 +156,7 @@ public class GameDataController : SavedDataController<SavedData> {
                     s.redPoint = 0;
                     s.firstGet = 0;
                     s.videoCount = item.Value.UnlockAd;
-                    s.cannonState = 4;
+                    s.cannonState = (int)CannonState.OpenButNotBuy;
                 }
 
                 initialData.bullets.Add(s);

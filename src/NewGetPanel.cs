@@ -102,7 +102,7 @@ public class NewGetPanel : MonoBehaviour {
                 // and equipped, with no videos left.
                 if (Singleton<GameData>.Instance.skins.ContainsKey(cannon_skin.id))
                 {
-                    Singleton<GameData>.Instance.skins[cannon_skin.id].cannonState = 1;
+                    Singleton<GameData>.Instance.skins[cannon_skin.id].cannonState = (int)CannonState.Install;
                     Singleton<GameData>.Instance.skins[cannon_skin.id].isBuy = 1;
                     Singleton<GameData>.Instance.skins[cannon_skin.id].redPoint = 0;
                     Singleton<GameData>.Instance.ModifyPaoSkin(Singleton<GameData>.Instance.skins[cannon_skin.id]);
@@ -115,7 +115,7 @@ public class NewGetPanel : MonoBehaviour {
                     skin.firstGet = 0;
                     skin.isBuy = 1;
                     skin.redPoint = 0;
-                    skin.cannonState = 1;
+                    skin.cannonState = (int)CannonState.Install;
                     Singleton<GameData>.Instance.skins.Add(skin.id,skin);
                     Singleton<GameData>.Instance.ModifyPaoSkin(skin);
                 }
@@ -134,7 +134,7 @@ public class NewGetPanel : MonoBehaviour {
                 Singleton<GameData>.Instance.SceneSkin = scene_skin.id;
                 if (Singleton<GameData>.Instance.scenes.ContainsKey(scene_skin.id))
                 {
-                    Singleton<GameData>.Instance.scenes[scene_skin.id].cannonState = 1;
+                    Singleton<GameData>.Instance.scenes[scene_skin.id].cannonState = (int)CannonState.Install;
                     Singleton<GameData>.Instance.scenes[scene_skin.id].isBuy = 1;
                     Singleton<GameData>.Instance.scenes[scene_skin.id].redPoint = 0;
                     Singleton<GameData>.Instance.ModifySceneSkin(Singleton<GameData>.Instance.scenes[scene_skin.id]);
@@ -147,7 +147,7 @@ public class NewGetPanel : MonoBehaviour {
                     skin.firstGet = 0;
                     skin.isBuy = 1;
                     skin.redPoint = 0;
-                    skin.cannonState = 1;
+                    skin.cannonState = (int)CannonState.Install;
                     Singleton<GameData>.Instance.scenes.Add(skin.id, skin);
                     Singleton<GameData>.Instance.ModifySceneSkin(skin);
                 }

@@ -89,7 +89,7 @@ public class SceneItem : MonoBehaviour
         if (Singleton<GameData>.Instance.scenes.ContainsKey(sceneSkin.id))
         {
             p = Singleton<GameData>.Instance.scenes[sceneSkin.id].isBuy;
-            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.scenes[sceneSkin.id].cannonState == 1);
+            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.scenes[sceneSkin.id].cannonState == (int)CannonState.Install);
         }
         else
         {
@@ -99,7 +99,7 @@ public class SceneItem : MonoBehaviour
             skin.firstGet = 0;
             skin.isBuy = 0;
             skin.redPoint = 0;
-            skin.cannonState = 4;
+            skin.cannonState = (int)CannonState.OpenButNotBuy;
             Singleton<GameData>.Instance.scenes.Add(skin.id, skin);
             Singleton<GameData>.Instance.ModifySceneSkin(skin);
             VideoData tmpVideo = new VideoData();
@@ -108,7 +108,7 @@ public class SceneItem : MonoBehaviour
             Singleton<GameData>.Instance.sceneVideoDic.Add(tmpVideo.id, tmpVideo);
             Singleton<GameData>.Instance.SaveData();
             p = Singleton<GameData>.Instance.scenes[sceneSkin.id].isBuy;
-            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.scenes[sceneSkin.id].cannonState == 1);
+            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.scenes[sceneSkin.id].cannonState == (int)CannonState.Install);
         }
 
         //解锁状态
@@ -268,7 +268,7 @@ public class SceneItem : MonoBehaviour
         Singleton<GameData>.Instance.SceneSkin = sceneSkin.id;
         if (Singleton<GameData>.Instance.scenes.ContainsKey(sceneSkin.id))
         {
-            Singleton<GameData>.Instance.scenes[sceneSkin.id].cannonState = 1;
+            Singleton<GameData>.Instance.scenes[sceneSkin.id].cannonState = (int)CannonState.Install;
             Singleton<GameData>.Instance.scenes[sceneSkin.id].isBuy = 1;
             Singleton<GameData>.Instance.scenes[sceneSkin.id].redPoint = 0;
             Singleton<GameData>.Instance.ModifySceneSkin(Singleton<GameData>.Instance.scenes[sceneSkin.id]);
@@ -281,7 +281,7 @@ public class SceneItem : MonoBehaviour
             skin.firstGet = 0;
             skin.isBuy = 1;
             skin.redPoint = 0;
-            skin.cannonState = 1;
+            skin.cannonState = (int)CannonState.Install;
             Singleton<GameData>.Instance.scenes.Add(skin.id, skin);
             Singleton<GameData>.Instance.ModifySceneSkin(skin);
         }
@@ -323,10 +323,10 @@ public class SceneItem : MonoBehaviour
             // the video ends.
             switch (Singleton<GameData>.Instance.scenes[skin.id].cannonState)
             {
-                case 1:
+                case (int)CannonState.Install:
                     ChangeSceneSkin();
                     break;
-                case 2:
+                case (int)CannonState.Video:
                     if (Advertisement.isRewardedVideoAvailable())
                     {
                         PlayADVideo();
@@ -337,10 +337,10 @@ public class SceneItem : MonoBehaviour
                         Singleton<MessageManager>.Instance.ShowMessageBox(MessageOk, MessageCancel, TextManage.NotConnected);
                     }
                     break;
-                case 3:
+                case (int)CannonState.Diamandbuy:
                     WantBuyThis();
                     break;
-                case 4:
+                case (int)CannonState.OpenButNotBuy:
                     ShowUnlockTips();
                     break;
             }
@@ -352,18 +352,18 @@ public class SceneItem : MonoBehaviour
             int p = 0;
             if (sceneSkin.id == 1)
             {
-                p = 1;
+                p = (int)CannonState.Install;
             }
             else
             {
-                p = 4;
+                p = (int)CannonState.OpenButNotBuy;
             }
             switch (p)
             {
-                case 1:
+                case (int)CannonState.Install:
                     ChangeSceneSkin();
                     break;
-                case 2:
+                case (int)CannonState.Video:
                     if (Advertisement.isRewardedVideoAvailable())
                     {
                         PlayADVideo();
@@ -374,10 +374,10 @@ public class SceneItem : MonoBehaviour
                         Singleton<MessageManager>.Instance.ShowMessageBox(MessageOk, MessageCancel, TextManage.NotConnected);
                     }
                     break;
-                case 3:
+                case (int)CannonState.Diamandbuy:
                     WantBuyThis();
                     break;
-                case 4:
+                case (int)CannonState.OpenButNotBuy:
                     ShowUnlockTips();
                     break;
             }
@@ -403,7 +403,7 @@ public class SceneItem : MonoBehaviour
         if (Singleton<GameData>.Instance.scenes.ContainsKey(sceneSkin.id))
         {
             Skinrate skin = Singleton<GameData>.Instance.scenes[sceneSkin.id];
-            if (skin.cannonState != 1)
+            if (skin.cannonState != (int)CannonState.Install)
             {
                 gettips.gameObject.SetActive(true);
                 if (sceneSkin.mMoney != 0 || sceneSkin.mPoint != 0)
@@ -419,7 +419,7 @@ public class SceneItem : MonoBehaviour
                             // Remaining ads are shown as "X" plus the count, so 3 ads left reads
                             // "X3".
                             videoLB.text = "X" + Singleton<GameData>.Instance.sceneVideoDic[skin.id].playCount;
-                            skin.cannonState = 2;
+                            skin.cannonState = (int)CannonState.Video;
                             videoLB.gameObject.SetActive(true);
                             bg.gameObject.SetActive(true);
                             zuanshiObj.gameObject.SetActive(false);
@@ -427,7 +427,7 @@ public class SceneItem : MonoBehaviour
                         }
                         else
                         {
-                            skin.cannonState = 3;
+                            skin.cannonState = (int)CannonState.Diamandbuy;
                             videoLB.gameObject.SetActive(false);
                             bg.gameObject.SetActive(false);
                             if (sceneSkin.mMoney > 0)
@@ -442,7 +442,7 @@ public class SceneItem : MonoBehaviour
                     }
                     else
                     {
-                        skin.cannonState = 4;
+                        skin.cannonState = (int)CannonState.OpenButNotBuy;
                         videoLB.gameObject.SetActive(false);
                         bg.gameObject.SetActive(false);
                         if (sceneSkin.mMoney > 0)
@@ -458,7 +458,7 @@ public class SceneItem : MonoBehaviour
                 else
                 {
                     // An item with neither a price nor a level requirement becomes usable at once.
-                    skin.cannonState = 1;
+                    skin.cannonState = (int)CannonState.Install;
                     videoLB.gameObject.SetActive(false);
                     bg.gameObject.SetActive(false);
                     zuanshiObj.SetActive(false);

@@ -60,7 +60,7 @@ public class SkinItem : MonoBehaviour
         if (Singleton<GameData>.Instance.skins.ContainsKey(cannon.id))
         {
             percent = Singleton<GameData>.Instance.skins[cannon.id].isBuy;
-            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.skins[cannon.id].cannonState == 1);
+            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.skins[cannon.id].cannonState == (int)CannonState.Install);
         }
         else
         {
@@ -70,7 +70,7 @@ public class SkinItem : MonoBehaviour
             sk.firstGet = 0;
             sk.isBuy = 0;
             sk.redPoint = 0;
-            sk.cannonState = 4;
+            sk.cannonState = (int)CannonState.OpenButNotBuy;
             Singleton<GameData>.Instance.skins.Add(sk.id, sk);
             Singleton<GameData>.Instance.ModifyPaoSkin(sk);
 
@@ -84,7 +84,7 @@ public class SkinItem : MonoBehaviour
             Singleton<GameData>.Instance.SaveData();
 
             percent = Singleton<GameData>.Instance.skins[cannon.id].isBuy;
-            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.skins[cannon.id].cannonState == 1);
+            choosetxt.gameObject.SetActive(Singleton<GameData>.Instance.skins[cannon.id].cannonState == (int)CannonState.Install);
         }
 
         if (select)
@@ -165,7 +165,7 @@ public class SkinItem : MonoBehaviour
         }
         SetCannonBtnState();
         // The icon follows the state that SetCannonBtnState has just worked out.
-        if (Singleton<GameData>.Instance.skins[cannon.id].cannonState == 4)
+        if (Singleton<GameData>.Instance.skins[cannon.id].cannonState == (int)CannonState.OpenButNotBuy)
         {
             icon.spriteName = "Interface_paoying_2";
             icon.width = 100;
@@ -224,7 +224,7 @@ public class SkinItem : MonoBehaviour
 
         if (Singleton<GameData>.Instance.skins.ContainsKey(cannonSkin.id))
         {
-            Singleton<GameData>.Instance.skins[cannonSkin.id].cannonState = 1;
+            Singleton<GameData>.Instance.skins[cannonSkin.id].cannonState = (int)CannonState.Install;
             Singleton<GameData>.Instance.skins[cannonSkin.id].isBuy = 1;
             Singleton<GameData>.Instance.skins[cannonSkin.id].redPoint = 0;
 
@@ -238,7 +238,7 @@ public class SkinItem : MonoBehaviour
             sk.firstGet = 0;
             sk.isBuy = 1;
             sk.redPoint = 0;
-            sk.cannonState = 1;
+            sk.cannonState = (int)CannonState.Install;
             Singleton<GameData>.Instance.skins.Add(sk.id, sk);
             GameData.Instance.ModifyPaoSkin(sk);
         }
@@ -274,7 +274,7 @@ public class SkinItem : MonoBehaviour
         if (Singleton<GameData>.Instance.skins.ContainsKey(cannonSkin.id))
         {
             Skinrate rate = Singleton<GameData>.Instance.skins[cannonSkin.id];
-            if (rate.cannonState == 1)
+            if (rate.cannonState == (int)CannonState.Install)
             {
                 bg.gameObject.SetActive(false);
                 videoNumLB.gameObject.SetActive(false);
@@ -284,7 +284,7 @@ public class SkinItem : MonoBehaviour
             // A skin costing nothing and needing no level is equipped state 1 at once.
             if (cannonSkin.mMoney == 0 && cannonSkin.mPoint == 0)
             {
-                rate.cannonState = 1;
+                rate.cannonState = (int)CannonState.Install;
                 bg.gameObject.SetActive(false);
                 videoNumLB.gameObject.SetActive(false);
                 zuanshiObj.SetActive(false);
@@ -388,11 +388,11 @@ public class SkinItem : MonoBehaviour
             int state = 0;
             if (cannonSkin.id == 1)
             {
-                state = 1;
+                state = (int)CannonState.Install;
             }
             else
             {
-                state = 4;
+                state = (int)CannonState.OpenButNotBuy;
             }
 
             // 1 == 安装

@@ -129,7 +129,7 @@ public class SuperFireItem : MonoBehaviour
             var skin = Singleton<GameData>.Instance.bullets[SuperFireId];
             // State 1 means owned and equippable. This method writes 2, 3 or 4, which
             // OnSelectClick reads as video, diamond purchase or requirements tip.
-            if (skin.cannonState != 1)
+            if (skin.cannonState != (int)CannonState.Install)
             {   
                 choosetxt.text = " ";
                 if (UnlockInfo.UnlockDiamond != 0 || UnlockInfo.UnlockLevel != 0)
@@ -146,7 +146,7 @@ public class SuperFireItem : MonoBehaviour
                             // While any videos remain, state 2 (watch a video) wins over the
                             // diamond offer.
                             videoNumLB.text = "X" + Singleton<GameData>.Instance.bulletVideoDic[SuperFireId].playCount;
-                             skin.cannonState = 2;
+                             skin.cannonState = (int)CannonState.Video;
                             videoNumLB.gameObject.SetActive(true);
                             bg.gameObject.SetActive(true);
                             zuanshiObj.SetActive(false);
@@ -154,7 +154,7 @@ public class SuperFireItem : MonoBehaviour
                         }
                         else
                         {  
-                            skin.cannonState = 3;
+                            skin.cannonState = (int)CannonState.Diamandbuy;
                             videoNumLB.gameObject.SetActive(false);
                             bg.gameObject.SetActive(false);
                             if(UnlockInfo.UnlockDiamond > 0)
@@ -170,7 +170,7 @@ public class SuperFireItem : MonoBehaviour
                     }
                     else
                     {
-                        skin.cannonState = 4;
+                        skin.cannonState = (int)CannonState.OpenButNotBuy;
                         videoNumLB.gameObject.SetActive(false);
                         bg.gameObject.SetActive(false);
                         if(UnlockInfo.UnlockDiamond > 0)
@@ -188,7 +188,7 @@ public class SuperFireItem : MonoBehaviour
                     if (Singleton<GameData>.Instance.bulletVideoDic[SuperFireId].playCount > 0)
                     {
                         videoNumLB.text = "X" + Singleton<GameData>.Instance.bulletVideoDic[SuperFireId].playCount;
-                        skin.cannonState = 2;
+                        skin.cannonState = (int)CannonState.Video;
                         videoNumLB.gameObject.SetActive(true);
                         bg.gameObject.SetActive(true);
                         zuanshiObj.SetActive(false);
@@ -196,7 +196,7 @@ public class SuperFireItem : MonoBehaviour
                     }
                     else
                     {  
-                        skin.cannonState = 3;
+                        skin.cannonState = (int)CannonState.Diamandbuy;
                         videoNumLB.gameObject.SetActive(false);
                         bg.gameObject.SetActive(false);
                         if(UnlockInfo.UnlockDiamond > 0)
@@ -256,13 +256,13 @@ public class SuperFireItem : MonoBehaviour
             {
                 // Both the session id and the saved-data field are set so the equipped choice is
                 // kept in saved data.
-                case 1:
+                case (int)CannonState.Install:
                     Singleton<GameData>.Instance.CurrentSuperFireId = SuperFireId;
                     GameEntry.gameEntry.gameDataController.SavedData.SuperFireId = SuperFireId;
                     ImgSelected.gameObject.SetActive(true);
                     superFireMenu.OnSelectedItem();
                     break;
-                case 2:
+                case (int)CannonState.Video:
                     if (Advertisement.isRewardedVideoAvailable())
                     {
                         PlayADVideo();
@@ -273,10 +273,10 @@ public class SuperFireItem : MonoBehaviour
                     }
 			
                     break;
-                case 3:
+                case (int)CannonState.Diamandbuy:
                     WantBuyThis();
                     break;
-                case 4:
+                case (int)CannonState.OpenButNotBuy:
                     ShowUnlockTips();
                     break;
             }
@@ -287,21 +287,21 @@ public class SuperFireItem : MonoBehaviour
             int state;
             if (UnlockInfo.UnlockType == UnlockType.Unlocked)
             {
-                state = 1;
+                state = (int)CannonState.Install;
             }
             else
             {
-                state = 4;
+                state = (int)CannonState.OpenButNotBuy;
             }
             switch (state)
             {
-                case 1:
+                case (int)CannonState.Install:
                     Singleton<GameData>.Instance.CurrentSuperFireId = SuperFireId;
                     GameEntry.gameEntry.gameDataController.SavedData.SuperFireId = SuperFireId;
                     ImgSelected.gameObject.SetActive(true);
                     superFireMenu.OnSelectedItem();
                     break;
-                case 2:
+                case (int)CannonState.Video:
                     if (Advertisement.isRewardedVideoAvailable())
                     {
                         PlayADVideo();
@@ -312,10 +312,10 @@ public class SuperFireItem : MonoBehaviour
                     }
 			
                     break;
-                case 3:
+                case (int)CannonState.Diamandbuy:
                     WantBuyThis();
                     break;
-                case 4:
+                case (int)CannonState.OpenButNotBuy:
                     ShowUnlockTips();
                     break;
             }
@@ -373,7 +373,7 @@ public class SuperFireItem : MonoBehaviour
         Singleton<GameData>.Instance.CurrentSuperFireId = SuperFireId;
         if (Singleton<GameData>.Instance.bullets.ContainsKey(SuperFireId))
         {	
-            Singleton<GameData>.Instance.bullets[SuperFireId].cannonState = 1;
+            Singleton<GameData>.Instance.bullets[SuperFireId].cannonState = (int)CannonState.Install;
             Singleton<GameData>.Instance.bullets[SuperFireId].isBuy = 1;
             Singleton<GameData>.Instance.bullets[SuperFireId].redPoint = 0;
             Singleton<GameData>.Instance.ModifyBulletSkin(Singleton<GameData>.Instance.bullets[SuperFireId]);
@@ -387,7 +387,7 @@ public class SuperFireItem : MonoBehaviour
             skin.firstGet = 0;
             skin.isBuy = 1;
             skin.redPoint = 0;
-            skin.cannonState = 1;
+            skin.cannonState = (int)CannonState.Install;
             Singleton<GameData>.Instance.bullets.Add(skin.id, skin);
             Singleton<GameData>.Instance.ModifyBulletSkin(skin);
         }

@@ -27,7 +27,7 @@ public class SuperFirePlane : MonoBehaviour
             Singleton<GameData>.Instance.CurrentSuperFireId=specialIndex;
             if(Singleton<GameData>.Instance.bullets.ContainsKey(specialIndex))
             {	
-                Singleton<GameData>.Instance.bullets[specialIndex].cannonState=1;
+                Singleton<GameData>.Instance.bullets[specialIndex].cannonState=(int)CannonState.Install;
                 Singleton<GameData>.Instance.bullets[specialIndex].isBuy=1;
                 Singleton<GameData>.Instance.bullets[specialIndex].redPoint = 0;
                 Singleton<GameData>.Instance.ModifyBulletSkin(Singleton<GameData>.Instance.bullets[specialIndex]);
